@@ -1,0 +1,8 @@
+/// <summary>
+/// GET is 0, so an unset method means GET.
+/// </summary>
+public enum FB_HttpMethod {
+	GET = 0,
+	POST = 1,
+	DELETE = 2
+}
