@@ -391,7 +391,12 @@ public class GameController : MonoBehaviour {
 
             carXrot = (currentBoostAmount / boostAmount) * (1.1f - (velocity / maxVelocity)) * 30;
            
-            if (Input.deviceOrientation == DeviceOrientation.FaceDown)
+            // A held turn button steers as full tilt to that side would, in place of the device's reading.
+            if (turnLeftPushed || turnRightPushed)
+            {
+                rotateAmount = Mathf.Lerp(rotateAmount, ((turnRightPushed ? 1 : -1) * Time.fixedDeltaTime * rotateSpeed * sensitivity), Time.fixedDeltaTime * 2);
+            }
+            else if (Input.deviceOrientation == DeviceOrientation.FaceDown)
             {
                
                 // When the device lies face down, the tilt axis is mirrored so steering keeps the
@@ -665,6 +670,7 @@ public class GameController : MonoBehaviour {
                 // tempObstacle is only set once an obstacle has spawned, so this assumes at least
                 // one spawn happened before the first scenery change.
                 tempObstacle.SetActive(false);
+                startChangeScenery();
             }
 
             // Every 100 rounded metres, at most once per 4 seconds of run time, the time bonus

@@ -1,0 +1,84 @@
+// Turns the typed commands of ../shared/JOBS.md into what a player does, and reads back what the player sees.
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Player
+{
+	/// <summary>Runs one command, then one frame (a wait runs its own), and returns the status line.</summary>
+	public static string Do(string line)
+	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		var a = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		var gc = Host.All<GameController>().FirstOrDefault();
+		try
+		{
+			switch (a[0])
+			{
+				case "pref":
+					PlayerPrefs.SetString(a[1], a[2]);
+					PlayerPrefs.Save();
+					break;
+				case "scene":
+					if (!Host.Has(int.Parse(a[1]))) return "scene " + a[1] + ": this example has no such scene yet";
+					SceneManager.LoadScene(int.Parse(a[1]));
+					break;
+				case "wait":
+					Host.Run(float.Parse(a[1]));
+					return Status();
+				case "tilt":
+					Input.acceleration = new Vector3(float.Parse(a[1]), 0, 0);
+					Input.deviceOrientation = a.Length > 2 && a[2] == "down" ? DeviceOrientation.FaceDown : DeviceOrientation.LandscapeLeft;
+					break;
+				case "left":
+					if (a[1] == "press") gc.turnLeft(); else gc.stopTurnLeft();
+					break;
+				case "right":
+					if (a[1] == "press") gc.turnRight(); else gc.stopTurnRight();
+					break;
+				case "boost": gc.boost(); break;
+				case "pause": gc.pauseButton(); break;
+				case "camera": gc.changeCamera(); break;
+				case "achievements": gc.showAchievementsUI(); break;
+				case "music": Widget<UISlider>("musicSlider").value = float.Parse(a[1]); break;
+				case "effects": Widget<UISlider>("effectsSlider").value = float.Parse(a[1]); break;
+				case "quality": Widget<UIPopupList>("qualityPopup").value = a[1]; break;
+				case "bloom": Widget<UIToggle>("bloomToggle").value ^= true; break;
+				case "dof": Widget<UIToggle>("dofToggle").value ^= true; break;
+				// The engine's physics: the newest obstacle touches the car.
+				case "hit":
+					Host.All<obstacle>().Last(o => o.gameObject.activeInHierarchy).gameObject.SendMessage("OnTriggerEnter", gc.currentCar.GetComponent<Collider>());
+					break;
+				case "next": Host.All<tutorialController>().First().nextSlide(); break;
+				case "play": Host.All<tutorialController>().First().loadLevel(); break;
+				default: return "unknown command: " + line;
+			}
+		}
+		catch (Exception e) when (e is NullReferenceException || e is InvalidOperationException || e is IndexOutOfRangeException || e is FormatException)
+		{
+			return "can't do '" + line.Trim() + "' here";
+		}
+		Host.Frame();
+		return Status();
+	}
+
+	static T Widget<T>(string name) where T : Component => Host.All<T>().First(w => w.gameObject.name == name);
+
+	public static string Status()
+	{
+		string screen = $"screen {Screen.width}x{Screen.height}{(Screen.fullScreen ? " full screen" : "")}";
+		switch (Host.scene)
+		{
+			case 2:
+				var gc = Host.All<GameController>().First();
+				var end = gc.endGameUI.GetComponent<endGameController>();
+				return $"race | {gc.time.text} | {gc.speed.text} | {gc.score.text} | {gc.distanceL.text} | boost {gc.boostMultiplierText.text}"
+					+ $" | level {gc.level} | {(gc.paused ? "paused" : "running")} | time scale {Time.timeScale}"
+					+ (gc.endGameUI.activeInHierarchy ? $" | end screen: {end.scoreLabel.text} {end.distanceLabel.text} {end.timeLabel.text}" : "");
+			case -1: return "no scene loaded";
+			default: return "scene " + Host.scene + " | " + screen;
+		}
+	}
+}
