@@ -77,8 +77,17 @@ public static class Player
 				return $"race | {gc.time.text} | {gc.speed.text} | {gc.score.text} | {gc.distanceL.text} | boost {gc.boostMultiplierText.text}"
 					+ $" | level {gc.level} | {(gc.paused ? "paused" : "running")} | time scale {Time.timeScale}"
 					+ (gc.endGameUI.activeInHierarchy ? $" | end screen: {end.scoreLabel.text} {end.distanceLabel.text} {end.timeLabel.text}" : "");
+			case 3:
+				return "tutorial | " + screen + " | slide " + (Host.All<tutorialController>().First().slide2.activeSelf ? 2 : 1);
+			case 4:
+				var o = Host.All<options>().First();
+				o.musicGroup.audioMixer.GetFloat("musicVolume", out var music);
+				o.effectsGroup.audioMixer.GetFloat("effectVolume", out var effects);
+				return $"menu | music {music} dB | effects {effects} dB | quality {QualitySettings.GetQualityLevel()}"
+					+ $" | bloom {(o.fx.bloomApplied ? "on" : "off")} | dof {(o.fx.dofApplied ? "on" : "off")}";
 			case -1: return "no scene loaded";
-			default: return "scene " + Host.scene + " | " + screen;
+			default:
+				return (Host.scene == 0 ? "splash | " : "loading | ") + screen + " | progress " + Host.All<UIProgressBar>().First().value;
 		}
 	}
 }

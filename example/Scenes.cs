@@ -9,7 +9,11 @@ public static class Scenes
 {
 	public static void Register()
 	{
+		Host.Register(0, Splash);
+		Host.Register(1, Loading);
 		Host.Register(2, Race);
+		Host.Register(3, Tutorial);
+		Host.Register(4, Menu);
 	}
 
 	static GameObject Make(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, bool active = true, string tag = "Untagged")
@@ -273,5 +277,61 @@ public static class Scenes
 		starter.carTypes = carTypes;
 		starter.musicCont = musicCont;
 		starter.levelFog = fog[0];
+	}
+
+	/// <summary>Scene 0: sets the screen, then goes on to the menu.</summary>
+	static void Splash()
+	{
+		Make("startScene").AddComponent<startScene>().progress = Make("progress").AddComponent<UIProgressBar>();
+		Make("resolutionChanger").AddComponent<resolutionChanger>();
+	}
+
+	/// <summary>Scene 1: loads the race behind a progress bar.</summary>
+	static void Loading()
+	{
+		var loading = Make("loadingLevel").AddComponent<loadingLevel>();
+		loading.level = 2;
+		loading.progress = Make("progress").AddComponent<UIProgressBar>();
+	}
+
+	/// <summary>Scene 3: two slides, then level 1.</summary>
+	static void Tutorial()
+	{
+		var tutorial = Make("tutorialController").AddComponent<tutorialController>();
+		tutorial.slide1 = Make("slide1");
+		tutorial.slide2 = Make("slide2", active: false);
+		tutorial.level = 1;
+	}
+
+	/// <summary>Scene 4: the options screen over moving scenery.</summary>
+	static void Menu()
+	{
+		var cam = Make("Main Camera", null, 0, 2, -10, tag: "MainCamera");
+		cam.AddComponent<Camera>();
+		var sway = cam.AddComponent<cameraSway>();
+		sway.speed = 0.5f;
+		sway.intensity = 0.4f;
+		var mixer = new AudioMixer { name = "mixer" };
+		var o = Make("options").AddComponent<options>();
+		o.musicGroup = new AudioMixerGroup { name = "music", audioMixer = mixer };
+		o.effectsGroup = new AudioMixerGroup { name = "effects", audioMixer = mixer };
+		o.fx = cam.AddComponent<FxPro>();
+		(o.volumeSlider, o.effectsSlider, o.graphicsPopup, o.bloomToggle, o.dofToggle) =
+			Settings(o.gameObject, o.updateMusicVolume, o.updateEffectsVolume, o.updateGraphicsQuality, o.bloomChange, o.dofChange);
+
+		var highlight = new Material { name = "highlight", color = new Color(1, 0.5f, 0) };
+		Label("title", null, "OPTIONS").gameObject.AddComponent<uiHandler>().highlightMaterial = highlight;
+		var frame = Make("frame");
+		frame.AddComponent<UISprite>();
+		frame.AddComponent<uiHandler>().highlightMaterial = highlight;
+
+		var clouds = Make("clouds", null, 0, 20, 50).AddComponent<backgroundMove>();
+		(clouds.move, clouds.timeToRestart, clouds.restartTime) = (new Vector3(-5, 0, 0), 4, 1);
+		(clouds.started, clouds.restart, clouds.randomRestart, clouds.min, clouds.max) = (true, true, true, 1, 3);
+		var train = Make("train", null, 30, 0, 40).AddComponent<backgroundMove>();
+		(train.move, train.timeToRestart, train.restartTime) = (new Vector3(-10, 0, 0), 3, 2);
+		(train.started, train.restart, train.resetImmediately) = (true, true, true);
+		Make("fan", null, 10, 5, 30).AddComponent<fanBlades>();
+		Make("turbine", null, -10, 5, 30).AddComponent<turbine>();
 	}
 }
