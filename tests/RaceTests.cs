@@ -7,6 +7,8 @@ using Xunit;
 /// <summary>Scene 2 as the example builds it, one test a job of ../shared/JOBS.md, then the rules they rest on.</summary>
 public class RaceTests : Run
 {
+	static System.Collections.Generic.IEnumerable<obstacle> Spawned => Host.All<obstacle>().Where(o => o.gameObject.name.EndsWith("(Clone)"));
+
 	static float Mixer(GameController gc, string name)
 	{
 		gc.audioGroup.audioMixer.GetFloat(name, out var v);
@@ -49,7 +51,14 @@ public class RaceTests : Run
 		Assert.Equal(Mathf.RoundToInt(gc.velocity * 1.60934f) + " KM/H", gc.speed.text);
 		Assert.Matches(@"^\d+\.\d\d SEC\.$", gc.time.text);
 		Assert.Equal(Mathf.RoundToInt(gc.distance) + "m", gc.distanceL.text);
-		Assert.NotEmpty(Host.All<obstacle>());
+		var first = Spawned.First();
+		Assert.Equal(40 + 40 * gc.velocity / gc.maxVelocity, Camera.main.fieldOfView, 3);
+		Do("boost", "wait 1");
+		Assert.Equal(gc.currentBoostAmount / gc.boostAmount * 3, gc.fx.vignettingApplied, 1);
+		Assert.True(gc.camShake.ShakeIntensity > gc.velocity / gc.maxVelocity / 20);
+		Do("wait 7");
+		Assert.False(first);
+		Assert.All(Spawned, o => Assert.True(o.transform.position.x > gc.car.transform.position.x - 50));
 	}
 
 	[Fact]
@@ -116,6 +125,7 @@ public class RaceTests : Run
 		for (int i = 0; i < 9; i++) Do("boost", "wait 0.2");
 		Assert.Equal("X1", gc.boostMultiplierText.text);
 		Assert.True(gc.jetEffect.activeSelf);
+		Assert.Equal(gc.currentBoostAmount / gc.boostAmount, gc.jetEffect.GetComponent<Animator>().GetFloat("afterBurn"));
 		Do("boost");
 		Assert.Equal("X2", gc.boostMultiplierText.text);
 		Assert.Equal(250, gc.maxVelocity);
@@ -144,7 +154,7 @@ public class RaceTests : Run
 		Do("wait 1");
 		Assert.Equal(2, gc.level);
 		Assert.False(gc.canContinueTunnel);
-		int obstacles = Host.All<obstacle>().Count();
+		int obstacles = Spawned.Count();
 		Do("wait 14");
 		Assert.True(gc.canContinueTunnel);
 		Assert.Equal(gc.levelFog[2], RenderSettings.fogColor);
@@ -153,7 +163,7 @@ public class RaceTests : Run
 		Assert.True(gc.skyboxCam.activeSelf);
 		Assert.Equal(2, Host.All<Transform>().Count(t => t.gameObject.name == "tunnelObj_Space(Clone)"));
 		Do("wait 4");
-		Assert.True(Host.All<obstacle>().Count() > obstacles);
+		Assert.True(Spawned.Count() > obstacles);
 	}
 
 	[Fact]
