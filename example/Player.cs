@@ -22,7 +22,7 @@ public static class Player
 					PlayerPrefs.Save();
 					break;
 				case "scene":
-					if (!Host.Has(int.Parse(a[1]))) return "scene " + a[1] + ": this example has no such scene yet";
+					if (!Host.Has(int.Parse(a[1]))) return "scene " + a[1] + ": the build list has no such scene";
 					SceneManager.LoadScene(int.Parse(a[1]));
 					break;
 				case "wait":
