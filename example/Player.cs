@@ -1,8 +1,9 @@
-// Turns the typed commands of ../shared/JOBS.md into what a player does, and reads back what the player sees.
+// Turns the typed commands (listed in README.md) into what a player does, and reads back what the player sees.
 using System;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Audio;
 using UnityEngine.SceneManagement;
 
 public static class Player
@@ -66,6 +67,16 @@ public static class Player
 
 	static T Widget<T>(string name) where T : Component => Host.All<T>().First(w => w.gameObject.name == name);
 
+	static string OnOff(bool on) => on ? "on" : "off";
+
+	/// <summary>Both mixer volumes and the quality level, as a settings screen shows them.</summary>
+	static string Volumes(AudioMixer mixer)
+	{
+		mixer.GetFloat("musicVolume", out var music);
+		mixer.GetFloat("effectVolume", out var effects);
+		return $"music {music} dB | effects {effects} dB | quality {QualitySettings.GetQualityLevel()}";
+	}
+
 	public static string Status()
 	{
 		string screen = $"screen {Screen.width}x{Screen.height}{(Screen.fullScreen ? " full screen" : "")}";
@@ -74,17 +85,18 @@ public static class Player
 			case 2:
 				var gc = Host.All<GameController>().First();
 				var end = gc.endGameUI.GetComponent<endGameController>();
+				// The car faces -90 about y when it goes straight; its turn is read from there.
+				float turn = (gc.car.transform.localEulerAngles.y + 270) % 360 - 180;
 				return $"race | {gc.time.text} | {gc.speed.text} | {gc.score.text} | {gc.distanceL.text} | boost {gc.boostMultiplierText.text}"
 					+ $" | level {gc.level} | {(gc.paused ? "paused" : "running")} | time scale {Time.timeScale}"
+					+ $" | view {(gc.cockpit.activeInHierarchy ? "cockpit" : "follow")} | turned {turn:0.0} degrees"
+					+ (gc.pauseMenu.activeInHierarchy ? $" | pause menu: {Volumes(gc.audioGroup.audioMixer)} | bloom {OnOff(gc.bloomToggle.value)} | dof {OnOff(gc.dofToggle.value)}" : "")
 					+ (gc.endGameUI.activeInHierarchy ? $" | end screen: {end.scoreLabel.text} {end.distanceLabel.text} {end.timeLabel.text}" : "");
 			case 3:
 				return "tutorial | " + screen + " | slide " + (Host.All<tutorialController>().First().slide2.activeSelf ? 2 : 1);
 			case 4:
 				var o = Host.All<options>().First();
-				o.musicGroup.audioMixer.GetFloat("musicVolume", out var music);
-				o.effectsGroup.audioMixer.GetFloat("effectVolume", out var effects);
-				return $"menu | music {music} dB | effects {effects} dB | quality {QualitySettings.GetQualityLevel()}"
-					+ $" | bloom {(o.fx.bloomApplied ? "on" : "off")} | dof {(o.fx.dofApplied ? "on" : "off")}";
+				return $"menu | {Volumes(o.musicGroup.audioMixer)} | bloom {OnOff(o.fx.bloomApplied)} | dof {OnOff(o.fx.dofApplied)}";
 			case -1: return "no scene loaded";
 			default:
 				return (Host.scene == 0 ? "splash | " : "loading | ") + screen + " | progress " + Host.All<UIProgressBar>().First().value;

@@ -100,6 +100,7 @@ public static class Scenes
 		var rotatePoint = Make("carRotatePoint", gcObj);
 		Make("focusTarget", rotatePoint, 7, tag: "focusTarget");
 		var car = Make("car", rotatePoint);
+		car.transform.localRotation = Quaternion.Euler(0, -90, 0);
 		car.AddComponent<AudioSource>();
 		Make("woosh", car).AddComponent<wooshScript>();
 		var carTypes = new GameObject[3];

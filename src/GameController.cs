@@ -611,11 +611,12 @@ public class GameController : MonoBehaviour {
             }
 
 
-            // Rounds the run time to hundredths, e.g. 12.345 becomes 12.35. The padding below
-            // appends zeros so the label keeps two decimals, e.g. "9.5" becomes "9.50".
+            // Rounds the run time to hundredths, e.g. 12.345 becomes 12.35, and shows two decimals,
+            // e.g. "9.5" becomes "9.50" and a whole second "8" becomes "8.00", so the padding below
+            // finds nothing left to add.
             tempTimes = Mathf.RoundToInt(runTime * 100) / 100f;
 
-            string time2 = tempTimes.ToString();
+            string time2 = tempTimes.ToString("0.00");
             if (tempTimes < 10 && time2.Length < 4)
             {
                 time2 += "0";
@@ -625,7 +626,7 @@ public class GameController : MonoBehaviour {
                 }
 
             }
-            if (tempTimes < 100 && runTime > 9.99f && time2.Length < 5)
+            if (tempTimes < 100 && tempTimes > 9.99f && time2.Length < 5)
             {
                 time2 += "0";
                 if (time2.Length < 4)
@@ -634,7 +635,7 @@ public class GameController : MonoBehaviour {
                 }
 
             }
-            if (tempTimes < 1000 && runTime > 99.99f && time2.Length < 6)
+            if (tempTimes < 1000 && tempTimes > 99.99f && time2.Length < 6)
             {
                 time2 += "0";
                 if (time2.Length < 5)

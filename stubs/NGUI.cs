@@ -1,7 +1,7 @@
 // Stand-in for the NGUI widget library: widgets with a colour, labels, sprites, textures, the progress bar, slider,
-// toggle and popup list, and the tweens. Nothing is drawn; the widgets keep what the game sets. The slider, toggle
-// and popup call their onChange callbacks (wired by the scene) as the library does: a slider or toggle when its value
-// changes, a popup each time its value is set.
+// toggle and popup list, and the tweens. Nothing is drawn; the widgets keep what the game sets, a bar or slider within
+// 0 to 1. The slider, toggle and popup call their onChange callbacks (wired by the scene) as the library does: a slider
+// or toggle when its value changes, a popup each time its value is set.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -34,6 +34,7 @@ public class UIProgressBar : MonoBehaviour
 		get => current;
 		set
 		{
+			value = Mathf.Clamp(value, 0, 1);
 			if (current == value) return;
 			current = value;
 			onChange.ForEach(a => a());

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Audio;
 using Xunit;
 
-/// <summary>Scene 2 as the example builds it, one test a job of ../shared/JOBS.md, then the rules they rest on.</summary>
+/// <summary>Scene 2 as the example builds it, one test a job, then the rules they rest on.</summary>
 public class RaceTests : Run
 {
 	static System.Collections.Generic.IEnumerable<obstacle> Spawned => Host.All<obstacle>().Where(o => o.gameObject.name.EndsWith("(Clone)"));
@@ -14,6 +14,8 @@ public class RaceTests : Run
 		gc.audioGroup.audioMixer.GetFloat(name, out var v);
 		return v;
 	}
+
+	static float Turned(string status) => float.Parse(Regex.Match(status, @"turned (\S+) degrees").Groups[1].Value);
 
 	[Fact]
 	public void StartingARunShowsTheSavedCarAppliesTheSettingsAndHandsOverAfterTheLaunch()
@@ -49,7 +51,8 @@ public class RaceTests : Run
 		Do("wait 1");
 		Assert.InRange(gc.velocity, before - 5.5f, before - 4.5f);
 		Assert.Equal(Mathf.RoundToInt(gc.velocity * 1.60934f) + " KM/H", gc.speed.text);
-		Assert.Matches(@"^\d+\.\d\d SEC\.$", gc.time.text);
+		// Every frame's label keeps two decimals, whole seconds too.
+		for (int i = 0; i < 300; i++, Do("wait 0.02")) Assert.Matches(@"^\d+\.\d\d SEC\.$", gc.time.text);
 		Assert.Equal(Mathf.RoundToInt(gc.distance) + "m", gc.distanceL.text);
 		var first = Spawned.First();
 		Assert.Equal(40 + 40 * gc.velocity / gc.maxVelocity, Camera.main.fieldOfView, 3);
@@ -98,10 +101,11 @@ public class RaceTests : Run
 	public void TiltSteersClampedByHandlingMirroredFaceDown()
 	{
 		var gc = Race();
-		Do("tilt 1", "wait 3");
+		// The status shows the car turned 30 degrees per unit of steering at top speed.
+		Assert.InRange(Turned(Do("tilt 1", "wait 3")) - 90 * gc.velocity / gc.maxVelocity, -1, 1);
 		Assert.Equal(3, gc.rotateAmount, 2);
 		Assert.True(gc.wheelPsFL.activeSelf && !gc.wheelPsFR.activeSelf);
-		Do("tilt 1 down", "wait 3");
+		Assert.True(Turned(Do("tilt 1 down", "wait 3")) < -30);
 		Assert.Equal(-3, gc.rotateAmount, 2);
 		Assert.True(gc.wheelPsFR.activeSelf && !gc.wheelPsFL.activeSelf);
 	}
@@ -241,9 +245,9 @@ public class RaceTests : Run
 	public void PauseMenuSettingsApplyAndSaveAfterTheFirstRearm()
 	{
 		var gc = Race();
-		Do("pause", "music 0.5", "effects 1");
+		// A slider past its end stops at 1.
+		Assert.Contains("pause menu: music -18.5 dB | effects 3 dB | quality 0 | bloom off", Do("pause", "music 0.5", "effects 1.5"));
 		Assert.Equal(-18.5f, Mixer(gc, "musicVolume"), 3);
-		Assert.Equal(3, Mixer(gc, "effectVolume"), 3);
 		Assert.Equal(1, PlayerPrefs.GetFloat("effectsVolume"));
 		Do("quality Beautiful");
 		Assert.Equal((4, 1, 1), (PlayerPrefs.GetInt("quality"), PlayerPrefs.GetInt("bloom"), PlayerPrefs.GetInt("dof")));
@@ -261,7 +265,7 @@ public class RaceTests : Run
 	public void TheCameraSwitchesBetweenFollowAndCockpit()
 	{
 		var gc = Race();
-		Do("camera");
+		Assert.Contains("view cockpit", Do("camera"));
 		Assert.Equal("cockpit", PlayerPrefs.GetString("camType"));
 		Assert.Same(gc.camCockpitObject.transform, Camera.main.transform.parent);
 		Assert.True(gc.cockpit.activeSelf && !gc.currentCar.activeSelf);
@@ -291,5 +295,9 @@ public class RaceTests : Run
 		Assert.NotSame(first, next);
 		Assert.True(next.isPlaying);
 		Assert.InRange(next.time, stopped, stopped + 0.05f);
+		// Quitting, as the example does at the end of input, saves the position for the next start.
+		Do("wait 1");
+		Host.Quit();
+		Assert.Equal(next.time, PlayerPrefs.GetFloat("musicTime"), 3);
 	}
 }
