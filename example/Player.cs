@@ -70,10 +70,10 @@ public static class Player
 	static string OnOff(bool on) => on ? "on" : "off";
 
 	/// <summary>Both mixer volumes and the quality level, as a settings screen shows them.</summary>
-	static string Volumes(AudioMixer mixer)
+	static string Volumes(AudioMixer musicMixer, AudioMixer effectsMixer)
 	{
-		mixer.GetFloat("musicVolume", out var music);
-		mixer.GetFloat("effectVolume", out var effects);
+		musicMixer.GetFloat("musicVolume", out var music);
+		effectsMixer.GetFloat("effectVolume", out var effects);
 		return $"music {music} dB | effects {effects} dB | quality {QualitySettings.GetQualityLevel()}";
 	}
 
@@ -90,13 +90,13 @@ public static class Player
 				return $"race | {gc.time.text} | {gc.speed.text} | {gc.score.text} | {gc.distanceL.text} | boost {gc.boostMultiplierText.text}"
 					+ $" | level {gc.level} | {(gc.paused ? "paused" : "running")} | time scale {Time.timeScale}"
 					+ $" | view {(gc.cockpit.activeInHierarchy ? "cockpit" : "follow")} | turned {turn:0.0} degrees"
-					+ (gc.pauseMenu.activeInHierarchy ? $" | pause menu: {Volumes(gc.audioGroup.audioMixer)} | bloom {OnOff(gc.bloomToggle.value)} | dof {OnOff(gc.dofToggle.value)}" : "")
+					+ (gc.pauseMenu.activeInHierarchy ? $" | pause menu: {Volumes(gc.audioGroup.audioMixer, gc.audioGroup.audioMixer)} | bloom {OnOff(gc.bloomToggle.value)} | dof {OnOff(gc.dofToggle.value)}" : "")
 					+ (gc.endGameUI.activeInHierarchy ? $" | end screen: {end.scoreLabel.text} {end.distanceLabel.text} {end.timeLabel.text}" : "");
 			case 3:
 				return "tutorial | " + screen + " | slide " + (Host.All<tutorialController>().First().slide2.activeSelf ? 2 : 1);
 			case 4:
 				var o = Host.All<options>().First();
-				return $"menu | {Volumes(o.musicGroup.audioMixer)} | bloom {OnOff(o.fx.bloomApplied)} | dof {OnOff(o.fx.dofApplied)}";
+				return $"menu | {Volumes(o.musicGroup.audioMixer, o.effectsGroup.audioMixer)} | bloom {OnOff(o.fx.bloomApplied)} | dof {OnOff(o.fx.dofApplied)}";
 			case -1: return "no scene loaded";
 			default:
 				return (Host.scene == 0 ? "splash | " : "loading | ") + screen + " | progress " + Host.All<UIProgressBar>().First().value;
