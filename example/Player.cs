@@ -40,7 +40,10 @@ public static class Player
 					if (a[1] == "press") gc.turnRight(); else gc.stopTurnRight();
 					break;
 				case "boost": gc.boost(); break;
-				case "pause": gc.pauseButton(); break;
+				case "pause":
+					if (!gc.pauseButtonObj.activeInHierarchy && !gc.pauseMenu.activeInHierarchy) throw new InvalidOperationException("the pause button is hidden");
+					gc.pauseButton();
+					break;
 				case "camera": gc.changeCamera(); break;
 				case "achievements": gc.showAchievementsUI(); break;
 				case "music": Widget<UISlider>("musicSlider").value = float.Parse(a[1]); break;
@@ -65,7 +68,7 @@ public static class Player
 		return Status();
 	}
 
-	static T Widget<T>(string name) where T : Component => Host.All<T>().First(w => w.gameObject.name == name);
+	static T Widget<T>(string name) where T : Component => Host.All<T>().First(w => w.gameObject.name == name && w.gameObject.activeInHierarchy);
 
 	static string OnOff(bool on) => on ? "on" : "off";
 
