@@ -601,10 +601,9 @@ public class GameController : MonoBehaviour {
                     minSpawnTime -= Time.fixedDeltaTime;
                 }
 
-                // Random.Range with int arguments excludes the upper bound, so with
-                // obstacles.Length - 1 as the bound the last entry in obstacles is never picked;
-                // with one entry this is Range(0, 0), which returns 0.
-                int ran = Random.Range(0, obstacles.Length - 1);
+                // Random.Range with int arguments excludes the upper bound, so obstacles.Length
+                // as the bound lets every entry in obstacles be picked.
+                int ran = Random.Range(0, obstacles.Length);
                 tempObstacle = Instantiate(obstacles[ran], obstacles[ran].transform.position, obstacles[ran].transform.rotation) as GameObject;
                 tempObstacle.transform.rotation = Quaternion.Euler(Random.Range(0f, 360f), 180, 180);
                 tempObstacle.SetActive(true);
@@ -1003,14 +1002,13 @@ public class GameController : MonoBehaviour {
 
                 
                 boostUp = false;
-                // StopCoroutine with a new enumerator instance does not match the running one, so
-                // coroutines already waiting can still set boostUp later.
-                StopCoroutine(waitToBoostUp(0));
+                // Stopping by name stops every wait already running, so none sets boostUp early.
+                StopCoroutine("waitToBoostUp");
                   boostTimer = 7f;
                boostTimerCountDown = 0;
                 boostCountDown.ForceUpdate();
                 extraBoost = true;
-                StartCoroutine(waitToBoostUp(2));
+                StartCoroutine("waitToBoostUp", 2f);
             }
             else
             {
@@ -1021,7 +1019,7 @@ public class GameController : MonoBehaviour {
                 if (!extraBoost)
                 {
                     boostTimer = 2;
-                    StartCoroutine(waitToBoostUp(0.3f));
+                    StartCoroutine("waitToBoostUp", 0.3f);
                 }
                 
             }

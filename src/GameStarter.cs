@@ -173,7 +173,7 @@ public class GameStarter : MonoBehaviour {
 			gControllerReady = false;
 		}
 		if(start){
-			vehicleSound.pitch = 0.2f + velocity/maxVelocity;
+			vehicleSound.pitch = 0.2f - velocity/maxVelocity;
 			time.text = string.Empty;
 			score.text = string.Empty;
 			if(imperial){
@@ -183,8 +183,8 @@ public class GameStarter : MonoBehaviour {
 			}
 			if(currentAcceleration <= maxAcceleration){
 				// Acceleration eases off as speed builds, e.g. with gravity 100 and maxVelocity
-				// 200, at velocity 100 it becomes 150.
-				currentAcceleration = (1-(velocity/maxVelocity))*gravity;
+				// 200, at velocity -100 it becomes 50.
+				currentAcceleration = (1+(velocity/maxVelocity))*gravity;
 			}else{
 				currentAcceleration = maxAcceleration;
 			}

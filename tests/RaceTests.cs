@@ -38,7 +38,16 @@ public class RaceTests : Run
 		Do("wait 2");
 		Assert.False(gc.enabled);
 		Assert.True(gc.paused);
-		Do("wait 6");
+		// The launch's speed stays under its top speed, and the engine's pitch rises with it.
+		float pitch = 0.2f;
+		for (int i = 0; i < 60; i++, Do("wait 0.1"))
+		{
+			Assert.InRange(-starter.velocity, 0, starter.maxVelocity);
+			if (gc.enabled || starter.velocity == 0) continue;
+			Assert.True(starter.vehicleSound.pitch >= pitch);
+			pitch = starter.vehicleSound.pitch;
+		}
+		Assert.True(pitch > 0.2f);
 		Assert.True(gc.enabled && !gc.paused && gc.pauseButtonObj.activeSelf);
 		Assert.False(starter.gameObject.activeSelf);
 	}
@@ -62,6 +71,8 @@ public class RaceTests : Run
 		Do("wait 7");
 		Assert.False(first);
 		Assert.All(Spawned, o => Assert.True(o.transform.position.x > gc.car.transform.position.x - 50));
+		// The last obstacle template is spawned too.
+		Assert.Contains(Spawned, o => o.gameObject.name == "obstacle1(Clone)");
 	}
 
 	[Fact]
