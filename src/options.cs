@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Audio;
-using System.Collections.Generic;
 
 /// <summary>
 /// Applies mixer volumes, the quality level and FxPro effects, saving each to PlayerPrefs.
@@ -11,7 +10,6 @@ public class options : MonoBehaviour
 	public AudioMixerGroup musicGroup;
 	public AudioMixerGroup effectsGroup;
 	public int graphicsQuality;
-	private static Dictionary<string, int> rk; 
 	public FxPro fx;
 	public UISlider volumeSlider;
 	public UISlider effectsSlider;
