@@ -220,8 +220,7 @@ public class GameController : MonoBehaviour {
                 boostCountDown.gameObject.SetActive(true);
                 Color tempCol = highLightMaterial.color;
                 boostCountDown.foregroundWidget.color = new Color(1-tempCol.r,1-tempCol.g,1-tempCol.b,tempCol.a);
-                UITweener tempTween = boostCountDown.GetComponent<TweenAlpha>();
-                tempTween.PlayForward();
+                boostCountDown.GetComponent<TweenAlpha>().PlayForward();
             }
             gameSpeed += Time.fixedDeltaTime * 0.001f;
             if (velocity < maxVelocity)
@@ -928,10 +927,8 @@ public class GameController : MonoBehaviour {
     public void updateStats()
     {
 
-        int currentC = PlayerPrefs.GetInt("credits");
-        PlayerPrefs.SetInt("credits", (currentC + points));
-        float bT = PlayerPrefs.GetFloat("bestTime");
-        if (tempTimes > bT)
+        PlayerPrefs.SetInt("credits", PlayerPrefs.GetInt("credits") + points);
+        if (tempTimes > PlayerPrefs.GetFloat("bestTime"))
         {
             PlayerPrefs.SetFloat("bestTime", tempTimes);
         }
