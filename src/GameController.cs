@@ -610,41 +610,10 @@ public class GameController : MonoBehaviour {
 
 
             // Rounds the run time to hundredths, e.g. 12.345 becomes 12.35, and shows two decimals,
-            // e.g. "9.5" becomes "9.50" and a whole second "8" becomes "8.00", so the padding below
-            // finds nothing left to add.
+            // e.g. "9.5" becomes "9.50" and a whole second "8" becomes "8.00".
             tempTimes = Mathf.RoundToInt(runTime * 100) / 100f;
 
             string time2 = tempTimes.ToString("0.00");
-            if (tempTimes < 10 && time2.Length < 4)
-            {
-                time2 += "0";
-                if (time2.Length < 3)
-                {
-                    time2 += "0";
-                }
-
-            }
-            if (tempTimes < 100 && tempTimes > 9.99f && time2.Length < 5)
-            {
-                time2 += "0";
-                if (time2.Length < 4)
-                {
-                    time2 += "0";
-                }
-
-            }
-            if (tempTimes < 1000 && tempTimes > 99.99f && time2.Length < 6)
-            {
-                time2 += "0";
-                if (time2.Length < 5)
-                {
-                    time2 += "0";
-                    if (time2.Length < 4)
-                    {
-                        time2 += "0";
-                    }
-                }
-            }
             vehicleSound.pitch = 0.2f + (velocity / maxVelocity);
 
             time2 += " SEC.";
